@@ -366,5 +366,16 @@ namespace TIAR1
             dialog.PrintVisual(this.summaryGrid, "A WPF printing");
 
         }
+
+        /// <summary>
+        /// Saves the grid as an XPS file. A cancelled dialog passes null, so Export does nothing.
+        /// </summary>
+        private void SaveButton_Click(object sender, RoutedEventArgs e)
+        {
+            Microsoft.Win32.SaveFileDialog dialog = new Microsoft.Win32.SaveFileDialog();
+            dialog.Filter = "XPS document (*.xps)|*.xps";
+
+            Export(dialog.ShowDialog() == true ? new Uri(dialog.FileName) : null, summaryGrid);
+        }
     }
 }
