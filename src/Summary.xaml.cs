@@ -237,7 +237,7 @@ namespace TIAR1
                     break;
                 default:
                     // Like the confidence map, no selection falls through to the slowest level.
-                    spec = "Extrememly slow (99.9%)";
+                    spec = "Extremely slow (99.9%)";
                     break;
             }
             cheeseLevelMaturation.Content = spec;
