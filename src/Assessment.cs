@@ -41,7 +41,7 @@ namespace TIAR1
             }
         }
 
-        /// <summary>Change in log10 per hour at temperature t; negative above Tmax.</summary>
+        /// <summary>Change in log10 per hour at temperature t; negative at or above Tmax.</summary>
         public static double Rate(int p, double t)
         {
             if (t >= tMax[p])

@@ -51,7 +51,7 @@ namespace TIAR1
 
             // Index 1 is "Yes" on every Yes/No box; no selection counts as "No".
             bool noHold = milkNoHold.SelectedIndex == 1;
-            // Listeria not detected is taken as under one cell in 25 mL; counts below 1 per mL as 1.
+            // Listeria not detected is taken as one cell in 25 mL; counts below 1 per mL as 1.
             double[] milkCounts = { milkListeria.SelectedIndex == 1 ? 1 : 1.0 / 25, Math.Max(eColi, 1), Math.Max(sAureus, 1) };
             // Per pathogen: the five stage changes, then the final level and the inactivation.
             TextBlock[,] cells =

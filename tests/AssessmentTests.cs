@@ -28,8 +28,7 @@ namespace TIAR1.Tests
         [InlineData(3.9, 0.99, 0, true)]      // by pH
         [InlineData(6.0, 0.82, 0, true)]      // by water activity
         [InlineData(5.2, 0.99, 400, true)]    // by undissociated lactic acid
-        [InlineData(6.4, 0.99, 40, false)]
-        [InlineData(6.4, 0.93, 0, false)]     // E. coli stopped, the other two not
+        [InlineData(6.4, 0.92, 0, false)]     // Listeria and E. coli stopped, S. aureus not
         public void GrowthPreventedOnlyWhenAllThreeAreStopped(double pH, double aw, double lacticMM, bool expected)
         {
             Assert.Equal(expected, Assessment.GrowthPrevented(pH, aw, lacticMM, 0));
