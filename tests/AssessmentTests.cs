@@ -4,6 +4,18 @@ namespace TIAR1.Tests
 {
     public class AssessmentTests
     {
+        // A wrong value or index here shifts every verdict that takes a confidence level.
+        [Theory]
+        [InlineData(0, 0)]
+        [InlineData(1, 0.674)]
+        [InlineData(2, 1.282)]
+        [InlineData(3, 2.326)]
+        [InlineData(4, 3.090)]
+        public void LevelFollowsTheConfidenceItemOrder(int index, double expected)
+        {
+            Assert.Equal(expected, Assessment.Level(index));
+        }
+
         [Fact]
         public void RateGrowsBetweenTminAndTmaxFasterWhenHotter()
         {
