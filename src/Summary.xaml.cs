@@ -1,14 +1,11 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
-using System.Windows.Annotations.Storage;
 using System.Windows.Media;
 using System.Windows.Xps.Packaging;
 using System.Windows.Xps;
 using System.IO;
 using System.IO.Packaging;
-using System.Printing;
 
 namespace TIAR1
 {
