@@ -37,10 +37,10 @@ namespace TIAR1
             string cheeseSt = "";
             string spec = "";
             string milkTyp = "";
-            string salm_p = "";
-            string listr_p = "";
-            string holdx = "";
-            string testx = "";
+            string salmonella = "";
+            string listeria = "";
+            string noHold = "";
+            string testFailed = "";
 
 
             // Each index map below must follow the item order of the matching ComboBox on the main
@@ -143,28 +143,28 @@ namespace TIAR1
             // blank means nothing was selected.
             switch (frm1.milkSalmonella.SelectedIndex){
                     case 0:
-                    salm_p = "No";
+                    salmonella = "No";
                     break;
                 case 1:
-                    salm_p = "Yes";
+                    salmonella = "Yes";
                     break;
                 default:
-                    salm_p = "";
+                    salmonella = "";
                     break;
             }
 
-            milkSalmonella.Content = salm_p;
+            milkSalmonella.Content = salmonella;
 
             switch (frm1.milkListeria.SelectedIndex)
             {
                 case 0:
-                    listr_p = "No";
+                    listeria = "No";
                     break;
                 case 1:
-                    listr_p = "Yes";
+                    listeria = "Yes";
                     break;
                 default:
-                    listr_p = "";
+                    listeria = "";
                     break;
             }
 
@@ -173,32 +173,32 @@ namespace TIAR1
             switch (frm1.milkNoHold.SelectedIndex)
             {
                 case 0:
-                    holdx = "No";
+                    noHold = "No";
                     break;
                 case 1:
-                    holdx = "Yes";
+                    noHold = "Yes";
                     break;
                 default:
-                    holdx = "";
+                    noHold = "";
                     break;
             }
 
             switch (frm1.milkTestFailed.SelectedIndex)
             {
                 case 0:
-                    testx = "No";
+                    testFailed = "No";
                     break;
                 case 1:
-                    testx = "Yes";
+                    testFailed = "Yes";
                     break;
                 default:
-                    testx = "";
+                    testFailed = "";
                     break;
             }
 
-            milkListeria.Content = listr_p;
-            milkTestFailed.Content = testx;
-            milkNoHold.Content = holdx;
+            milkListeria.Content = listeria;
+            milkTestFailed.Content = testFailed;
+            milkNoHold.Content = noHold;
             milkTempTwoHours.Content = frm1.milkTempTwoHours.Text;
             milkTempHold.Content = frm1.milkTempHold.Text;
             milkTimeHold.Content = frm1.milkTimeHold.Text;
