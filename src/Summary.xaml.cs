@@ -282,9 +282,7 @@ namespace TIAR1
 
             PrintDialog dialog = new PrintDialog();
 
-            bool? print = dialog.ShowDialog();
-
-            if (print != true)
+            if (dialog.ShowDialog() != true)
                 return;
 
             // Measures the grid against the printer's printable area, in device-independent units,
@@ -352,9 +350,7 @@ namespace TIAR1
         {
             PrintDialog dialog = new PrintDialog();
 
-            bool? print = dialog.ShowDialog();
-
-            if (print != true)
+            if (dialog.ShowDialog() != true)
                 return;
 
             // Same measure step as in Window_Loaded, so both print paths lay the page out
